@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Claunia.PropertyList;
+using Delimon.Win32.IO;
+
+namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
+{
+    /// <summary>
+    /// Each report section is built from one preference file under the extracted image root; a
+    /// missing file yields a one-line "not exist" text instead of an exception.
+    /// </summary>
+    class Connected_Device
+    {
+        Common_Functions common_fn = new Common_Functions();
+
+        /// <summary>
+        /// Returns null, not an empty string, when the file exists but no device entry has both
+        /// fields.
+        /// </summary>
+        string Parse_BluetoothInfo(string extract_path)
+        {
+            string result = null;
+            //Bluetooth
+
+            string bl_info = "\\Library\\Preferences\\com.apple.Bluetooth.plist";
+
+            if (new FileInfo(extract_path + bl_info).Exists)
+            {
+                // The plist is read, stripped of NUL characters and written back before parsing,
+                // so this step changes the file inside the extracted image.
+                byte[] data = System.IO.File.ReadAllBytes(extract_path + bl_info);
+                // ASCII decoding turns every byte above 0x7F into '?', so a binary plist rewritten
+                // here is no longer byte-identical to the original.
+                string e = System.Text.Encoding.ASCII.GetString(data).Replace("\0", string.Empty);
+                System.IO.File.WriteAllText(extract_path + bl_info, e);
+
+                // Parsing must follow the rewrite above, because it reads the file from disk and
+                // not the cleaned string.
+                NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + bl_info);
+                NSDictionary obj = (NSDictionary)root.ObjectForKey("DeviceCache");
+
+
+
+                // Entries lacking Name or LastNameUpdate throw inside the try and are skipped
+                // silently; a missing DeviceCache key fails before the loop and is not caught.
+                foreach (string obj_key in obj.Keys)
+                {
+                    NSDictionary obj_dict = (NSDictionary)obj.ObjectForKey(obj_key);
+                    try
+                    {
+                        string bl_devicename = obj_dict.ObjectForKey("Name").ToString();
+                        string bl_LastNameUpdate = obj_dict.ObjectForKey("LastNameUpdate").ToString();
+
+                        result = result + "Bluetooth Device Name : " + bl_devicename + Environment.NewLine;
+                        result = result + "Last Name Update Time : " + bl_LastNameUpdate + Environment.NewLine;
+
+
+                    }
+                    catch
+                    {
+                    }
+                }
+
+            }
+            else
+            {
+                return "com.apple.Bluetooth.plist not exist";
+            }
+            return result;
+
+        }
+
+        /// <summary>
+        /// Reads the system-wide CUPS printer list, whose root must be an array; a dictionary root
+        /// throws an invalid cast.
+        /// </summary>
+        string Parse_CUPS_Printer(string extract_path)
+        {
+            string result = "--- Connected Printer ---" + Environment.NewLine;
+            //CUPS
+            string cups_info = "\\Library\\Preferences\\org.cups.printers.plist";
+
+            if (new FileInfo(extract_path + cups_info).Exists)
+            {
+
+                NSArray root = (NSArray)PropertyListParser.Parse(extract_path + cups_info);
+                foreach (NSObject obj in root)
+                {
+                    NSDictionary obj_dict = (NSDictionary)obj;
+                    try
+                    {
+                        // All four keys are required; one missing key drops the whole printer from
+                        // the report.
+                        string printer_info = obj_dict.ObjectForKey("printer-info").ToString();
+                        string printer_loc = obj_dict.ObjectForKey("printer-location").ToString();
+                        string printer_model = obj_dict.ObjectForKey("printer-make-and-model").ToString();
+                        string Device_URI = obj_dict.ObjectForKey("device-uri").ToString();
+
+                        result = result + "Printer Info : " + printer_info + Environment.NewLine;
+                        result = result + "Location : " + printer_loc + Environment.NewLine;
+                        result = result + "Model : " + printer_model + Environment.NewLine;
+                        result = result + "Device URI : " + Device_URI + Environment.NewLine + Environment.NewLine;
+                    }
+                    catch
+                    {
+
+                    }
+                }
+
+            }
+            else
+            {
+                return "org.cups.printers.plist not exist";
+            }
+
+            return result;
+
+        }
+
+        /// <summary>
+        /// Unlike the other parsers, users without the file are skipped silently, so with no users
+        /// this returns only the header.
+        /// </summary>
+        string Parse_Pref_Printer(string extract_path)
+        {
+
+            string result = "--- Connected Printer ---" + Environment.NewLine;
+            List<string> user_lists;
+
+            user_lists = common_fn.Find_User(extract_path);
+
+            foreach (string user in user_lists)
+            {
+                string pref_printer = "\\Users\\" + user + "\\Library\\Preferences\\org.cups.PrintingPrefs.plist";
+
+
+                if (new FileInfo(extract_path + pref_printer).Exists)
+                {
+
+                    NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + pref_printer);
+                    // A file without LastUsedPrinters throws here, outside the try, and aborts the
+                    // whole section.
+                    NSArray obj = (NSArray)root.ObjectForKey("LastUsedPrinters");
+
+                    foreach (NSObject o in obj)
+                    {
+                        NSDictionary obj_dict = (NSDictionary)o;
+                        try
+                        {
+
+                            // The Printer ID line is appended before Network is read, so an entry
+                            // without Network leaves a Printer ID with no blank separator.
+                            string printer_id = obj_dict.ObjectForKey("PrinterID").ToString();
+                            result = result + "Printer ID : " + printer_id + Environment.NewLine;
+
+                            string network = obj_dict.ObjectForKey("Network").ToString();
+                            result = result + "Connected Network : " + network + Environment.NewLine + Environment.NewLine;
+                        }
+                        catch
+                        {
+                            continue;
+                        }
+                    }
+
+                }
+
+
+            }
+            return result;
+
+
+        }
+
+        /// <summary>
+        /// Sections are joined in a fixed order, each followed by one blank line.
+        /// </summary>
+        public string Parse_ConnectedDevice(string extract_path)
+        {
+            string result = null;
+
+            result = Parse_BluetoothInfo(extract_path) + Environment.NewLine;
+            result = result + Parse_CUPS_Printer(extract_path) + Environment.NewLine;
+            result = result + Parse_Pref_Printer(extract_path) + Environment.NewLine;
+
+            return result;
+
+
+        }
+
+
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Claunia.PropertyList;
+using Delimon.Win32.IO;
+
+namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
+{
+    /// <summary>
+    /// Lists volume names remembered by each user's Finder and sidebar preferences.
+    /// </summary>
+    class Connected_Storage
+    {
+        Common_Functions common_fn = new Common_Functions();
+        string Parse_FinderVolume(string extract_path)
+        {
+
+            string result = "--- Finder Volume ---\n";
+            List<string> user_lists;
+
+            user_lists = common_fn.Find_User(extract_path);
+
+
+            foreach (string user in user_lists)
+            {
+                result = result + user + " Finder Volume : " + Environment.NewLine;
+
+                string recent_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.finder.plist";
+
+                if (new FileInfo(extract_path + recent_info).Exists)
+                {
+                    NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
+                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("FXDesktopVolumePositions");
+
+                    // Volume names are the keys of FXDesktopVolumePositions; a user file without
+                    // this key throws and stops every later user.
+                    foreach (string obj_key in obj1.Keys)
+                    {
+                        string s = new string(obj_key.ToCharArray());
+                        // Re-encodes the key from the system ANSI code page to UTF-8; names that
+                        // are not valid UTF-8 in that form come out with replacement characters.
+                        byte[] b = System.Text.Encoding.Default.GetBytes(s);
+                        s = System.Text.Encoding.UTF8.GetString(b);
+                        result = result + s + Environment.NewLine;
+
+                    }
+
+                }
+
+            }
+
+            return result;
+        }
+
+        string Parse_SidebarVolume(string extract_path)
+        {
+
+            string result = "--- Sidebar Volume ---\n";
+            List<string> user_lists;
+
+            user_lists = common_fn.Find_User(extract_path);
+
+
+            foreach (string user in user_lists)
+            {
+                // The user header is written even when the user has no sidebar file, giving an
+                // empty heading.
+                result = result + user + " Sidebar Volume : " + Environment.NewLine;
+
+                string recent_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.sidebarlists.plist";
+
+
+                if (new FileInfo(extract_path + recent_info).Exists)
+                {
+                    NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
+                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("systemitems");
+                    NSArray obj2 = (NSArray)obj1.ObjectForKey("VolumesList");
+
+                    foreach (NSObject obj_key in obj2)
+                    {
+                        NSDictionary obj3 = (NSDictionary)obj_key;
+
+
+                        // Every VolumesList entry must have Name; unlike other loops, there is no
+                        // try, so one bad entry aborts the section.
+                        string name = obj3.ObjectForKey("Name").ToString();
+                        result = result + name + Environment.NewLine;
+
+
+                    }
+
+
+
+                }
+
+            }
+
+
+
+            return result;
+
+
+        }
+
+        public string Parse_StorageInfo(string extract_path)
+        {
+            string result4 = null;
+            // Concatenating onto null is allowed in C#, giving just the first section's text.
+            result4 = result4 + Parse_FinderVolume(extract_path);
+            result4 = result4 + Parse_SidebarVolume(extract_path);
+
+
+            return result4;
+
+        }
+
+
+
+
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using Claunia.PropertyList;
+using Delimon.Win32.IO;
+
+namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
+{
+    /// <summary>
+    /// Reports interfaces, configured services and known Wi-Fi networks from the
+    /// SystemConfiguration preferences.
+    /// </summary>
+    class Network_Info
+    {
+
+        Common_Functions common_fn = new Common_Functions();
+        string Parse_Network_Interface(string extract_path)
+        {
+            string result2 = null;
+            // Network Interface
+
+            result2 = "--- Network Interface Info ---\n";
+
+            string NI_info = "\\Library\\Preferences\\SystemConfiguration\\NetworkInterfaces.plist";
+            if (new FileInfo(extract_path + NI_info).Exists)
+            {
+                NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + NI_info);
+                NSArray IFs = (NSArray)root.ObjectForKey("Interfaces");
+
+                foreach (NSObject id in IFs)
+                {
+                    NSDictionary IFs_D = (NSDictionary)id;
+                    var BSD_Name = IFs_D.ObjectForKey("BSD Name").ToString();
+                    var IOPathMatch = IFs_D.ObjectForKey("IOPathMatch").ToString();
+                    // An interface without IOMACAddress gives null here and throws at .Bytes,
+                    // which aborts the whole section.
+                    var mac_Address = (NSData)IFs_D.ObjectForKey("IOMACAddress");
+                    var IF_Type = IFs_D.ObjectForKey("SCNetworkInterfaceType").ToString();
+                    byte[] mac_bytes = mac_Address.Bytes;
+
+                    string Mac_string = null;
+                    // At most six bytes are printed; a shorter value prints fewer.
+                    for (var i = 0; i < 6 && i < mac_bytes.Length; i++)
+                    {
+
+                        // {0:X} has no zero padding, so byte 0x0A prints as "A"; for example 00 1C
+                        // 0A prints "0 1C A ".
+                        Mac_string += string.Format("{0:X}", Convert.ToInt32(mac_bytes[i]));
+                        Mac_string += " ";
+
+                    }
+
+
+                    result2 = result2 + "BSD Name : " + BSD_Name + Environment.NewLine;
+                    result2 = result2 + "Interface Type : " + IF_Type + Environment.NewLine;
+                    result2 = result2 + "IOPathMatch : " + IOPathMatch + Environment.NewLine;
+                    result2 = result2 + "Mac Address : " + Mac_string + Environment.NewLine + Environment.NewLine;
+
+
+                }
+
+            }
+            else
+
+            {
+                return "NetworkInterfaces.plist not exist";
+            }
+            return result2;
+
+        }
+
+        string Parse_Network_Address(string extract_path)
+        {
+            string result = null;
+            string Network_service_info = "\\Library\\Preferences\\SystemConfiguration\\preferences.plist";
+
+
+            if (new FileInfo(extract_path + Network_service_info).Exists)
+            {
+
+                NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + Network_service_info);
+                // Several network services can exist, so every key of NetworkServices is visited.
+                NSDictionary NS = (NSDictionary)root.ObjectForKey("NetworkServices"); // 네트워크 서비스가 여러개 일 수 있으니까
+
+                foreach (string network_service in NS.Keys)
+                {
+                    NSDictionary Network_service_D1 = (NSDictionary)NS.ObjectForKey(network_service.ToString());
+                    var Device_Name = Network_service_D1.ObjectForKey("UserDefinedName").ToString();
+                    // Each service must have UserDefinedName and an IPv4 dictionary with
+                    // ConfigMethod, or the section throws.
+                    NSDictionary Network_service_D2 = (NSDictionary)Network_service_D1.ObjectForKey("IPv4");
+                    var Device_Type = Network_service_D2.ObjectForKey("ConfigMethod").ToString();
+
+                    if (Device_Type == "Manual")
+                    {
+                        NSArray Network_address_arr;
+                        Network_address_arr = (NSArray)Network_service_D2.ObjectForKey("Addresses");
+                        // Manual addresses are read but never added to the result.
+                        foreach (NSObject address in Network_address_arr)
+                        {
+                            var Network_address = address.ToString();
+                        }
+
+
+                    }
+
+                    result = result + "Device Name : " + Device_Name + Environment.NewLine;
+                    result = result + "Device Config Type : " + Device_Type.ToString() + Environment.NewLine;
+
+                }
+
+
+            }
+            else
+
+            {
+                return "preferences.plist not exist";
+            }
+            return result;
+
+        }
+
+        string Parse_WIFI_Info(string extract_path)
+        {
+            string result3 = null;
+            //WIFI SSID
+
+            string WIFI_info = "\\Library\\Preferences\\SystemConfiguration\\com.apple.airport.preferences.plist";
+
+            if (new FileInfo(extract_path + WIFI_info).Exists)
+            {
+                NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + WIFI_info);
+                NSDictionary obj = (NSDictionary)root.ObjectForKey("KnownNetworks");
+
+
+
+                foreach (string obj_key in obj.Keys)
+                {
+                    try
+                    {
+                        // Known networks lacking SSIDString or LastConnected are skipped.
+                        NSDictionary obj_dict = (NSDictionary)obj.ObjectForKey(obj_key);
+                        var wifi_ssid = obj_dict.ObjectForKey("SSIDString").ToString();
+                        // LastConnected is printed as the plist library formats the date, with no
+                        // conversion.
+                        var last_connect_time = obj_dict.ObjectForKey("LastConnected").ToString();
+                        result3 = result3 + "SSID Name : " + wifi_ssid + Environment.NewLine;
+                        result3 = result3 + "Last Connected Time : " + last_connect_time + Environment.NewLine;
+                    }
+                    catch
+                    {
+
+                    }
+                }
+
+            }
+            else
+            {
+                return "com.apple.airport.preferences.plist not exist";
+            }
+            return result3;
+
+        }
+        /// <summary>
+        /// Each part's own "not exist" text is kept in place so the report shows which file was
+        /// absent.
+        /// </summary>
+        public string Parse_NetworkInfo(string extract_path)
+        {
+
+            string result = null;
+            result = result + Parse_Network_Interface(extract_path) + Environment.NewLine;
+            result = result + Parse_Network_Address(extract_path) + Environment.NewLine;
+            result = result + Parse_WIFI_Info(extract_path);
+
+            return result;
+
+
+        }
+
+
+
+
+
+
+    }
+}
