@@ -41,9 +41,8 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     for (var i = 0; i < 6 && i < mac_bytes.Length; i++)
                     {
 
-                        // {0:X} has no zero padding, so byte 0x0A prints as "A"; for example 00 1C
-                        // 0A prints "0 1C A ".
-                        Mac_string += string.Format("{0:X}", Convert.ToInt32(mac_bytes[i]));
+                        // {0:X2} pads each byte to two hex digits, so 00 1C 0A prints "00 1C 0A ".
+                        Mac_string += string.Format("{0:X2}", Convert.ToInt32(mac_bytes[i]));
                         Mac_string += " ";
 
                     }
@@ -89,21 +88,21 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     NSDictionary Network_service_D2 = (NSDictionary)Network_service_D1.ObjectForKey("IPv4");
                     var Device_Type = Network_service_D2.ObjectForKey("ConfigMethod").ToString();
 
+                    result = result + "Device Name : " + Device_Name + Environment.NewLine;
+                    result = result + "Device Config Type : " + Device_Type.ToString() + Environment.NewLine;
+
                     if (Device_Type == "Manual")
                     {
                         NSArray Network_address_arr;
                         Network_address_arr = (NSArray)Network_service_D2.ObjectForKey("Addresses");
-                        // Manual addresses are read but never added to the result.
                         foreach (NSObject address in Network_address_arr)
                         {
                             var Network_address = address.ToString();
+                            result = result + "IP Address : " + Network_address + Environment.NewLine;
                         }
 
 
                     }
-
-                    result = result + "Device Name : " + Device_Name + Environment.NewLine;
-                    result = result + "Device Config Type : " + Device_Type.ToString() + Environment.NewLine;
 
                 }
 
