@@ -32,7 +32,7 @@ namespace Security.Tests
             }
             else
             {
-                PropertyListParser.SaveAsXml(root, file);
+                File.WriteAllText(file.FullName, root.ToXmlPropertyList());
             }
             return file.FullName;
         }

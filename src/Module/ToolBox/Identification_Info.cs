@@ -67,7 +67,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                     double unixTimeStamp = ((NSNumber)root.ObjectForKey("lastLoginPanic")).ToDouble();
                     // lastLoginPanic is taken as seconds since 2001-01-01 UTC, the Cocoa epoch;
-                    // for example 600000000 gives 2020-01-05 10:40:00.
+                    // for example 600000000 gives 2020-01-06 10:40:00.
                     DateTime LastLoginTime = new DateTime(2001, 1, 1, 0, 0, 0);  //cocoa time
                     LastLoginTime = LastLoginTime.AddSeconds(unixTimeStamp);
                     // Shown in Korean date units with a fixed GMT+00:00 label, because no local
