@@ -22,7 +22,7 @@ namespace Security.Tests
             }
         }
 
-        public string Write(string relative_path, NSObject root, bool binary = false)
+        public void Write(string relative_path, NSObject root, bool binary = false)
         {
             FileInfo file = new FileInfo(Path.Combine(Root, relative_path));
             file.Directory.Create();
@@ -34,7 +34,6 @@ namespace Security.Tests
             {
                 File.WriteAllText(file.FullName, root.ToXmlPropertyList());
             }
-            return file.FullName;
         }
 
         public static NSArray Array(params object[] items)
