@@ -44,8 +44,26 @@ namespace Security.Tests
         [Fact]
         public void An_entry_missing_a_key_is_passed_over_and_the_others_are_reported()
         {
-            using (Volume volume = new Volume("alice"))
+            using (Volume volume = new Volume("alice", "bob"))
             {
+                volume.Write("Library/Preferences/SystemConfiguration/NetworkInterfaces.plist", new NSDictionary
+                {
+                    { "Interfaces", Volume.Array(new NSDictionary { { "BSD Name", "bridge0" }, { "IOPathMatch", "IOService:/bridge0" }, { "SCNetworkInterfaceType", "Bridge" } }) },
+                });
+                volume.Write("Library/Preferences/SystemConfiguration/preferences.plist", new NSDictionary
+                {
+                    { "NetworkServices", new NSDictionary { { "A", new NSDictionary { { "UserDefinedName", "VPN" } } } } },
+                });
+                volume.Write("Users/alice/Library/Preferences/org.cups.PrintingPrefs.plist", new NSDictionary { { "UseLastPrinter", true } });
+                volume.Write("Users/bob/Library/Preferences/org.cups.PrintingPrefs.plist", new NSDictionary
+                {
+                    { "LastUsedPrinters", Volume.Array(new NSDictionary { { "PrinterID", "Office_Laser" }, { "Network", "192.0.2.1" } }) },
+                });
+                volume.Write("Users/alice/Library/Preferences/com.apple.finder.plist", new NSDictionary { { "ShowPathbar", true } });
+                volume.Write("Users/bob/Library/Preferences/com.apple.finder.plist", new NSDictionary
+                {
+                    { "FXDesktopVolumePositions", new NSDictionary { { "Backup Disk", new NSDictionary() } } },
+                });
                 volume.Write("Library/Preferences/SystemConfiguration/com.apple.airport.preferences.plist", new NSDictionary
                 {
                     { "KnownNetworks", new NSDictionary
@@ -68,13 +86,37 @@ namespace Security.Tests
 
                 string wifi = new Network_Info().Parse_NetworkInfo(volume.Root);
                 string device = new Connected_Device().Parse_ConnectedDevice(volume.Root);
+                string storage = new Connected_Storage().Parse_StorageInfo(volume.Root);
 
+                Assert.Contains("IOPathMatch : IOService:/bridge0" + NL + "Mac Address : " + NL, wifi);
+                Assert.Contains("Device Name : VPN" + NL + "Device Config Type : " + NL, wifi);
                 Assert.Contains("SSID Name : Home" + NL, wifi);
                 Assert.DoesNotContain("Never Joined", wifi);
                 Assert.StartsWith("Bluetooth Device Name : Keyboard" + NL, device);
                 Assert.DoesNotContain("Unnamed Update", device);
                 Assert.Contains("Printer Info : Lab" + NL, device);
                 Assert.DoesNotContain("No URI", device);
+                Assert.Contains("Printer ID : Office_Laser" + NL, device);
+                Assert.Contains("bob Finder Volume : " + NL + "Backup Disk" + NL, storage);
+            }
+        }
+
+        [Fact]
+        public void A_binary_bluetooth_plist_is_read_and_left_unchanged()
+        {
+            using (Volume volume = new Volume("alice"))
+            {
+                string path = Path.Combine(volume.Root, "Library/Preferences/com.apple.Bluetooth.plist");
+                volume.Write("Library/Preferences/com.apple.Bluetooth.plist", new NSDictionary
+                {
+                    { "DeviceCache", new NSDictionary { { "00-11-22", new NSDictionary { { "Name", "Jörg's Mouse" }, { "LastNameUpdate", new DateTime(2020, 1, 1) } } } } },
+                }, binary: true);
+                byte[] original = File.ReadAllBytes(path);
+
+                string device = new Connected_Device().Parse_ConnectedDevice(volume.Root);
+
+                Assert.StartsWith("Bluetooth Device Name : Jörg's Mouse" + NL, device);
+                Assert.Equal(original, File.ReadAllBytes(path));
             }
         }
 

@@ -27,17 +27,17 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
             if (new FileInfo(extract_path + bl_info).Exists)
             {
-                // The plist is read, stripped of NUL characters and written back before parsing,
-                // so this step changes the file inside the extracted image.
+                // The plist is read and, unless it is binary, stripped of NUL characters in memory,
+                // so the file inside the extracted image is left unchanged.
                 byte[] data = System.IO.File.ReadAllBytes(extract_path + bl_info);
-                // ASCII decoding turns every byte above 0x7F into '?', so a binary plist rewritten
-                // here is no longer byte-identical to the original.
-                string e = System.Text.Encoding.ASCII.GetString(data).Replace("\0", string.Empty);
-                System.IO.File.WriteAllText(extract_path + bl_info, e);
+                if (System.Text.Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 6)) != "bplist")
+                {
+                    // UTF-8 keeps device names that are not ASCII.
+                    string e = System.Text.Encoding.UTF8.GetString(data).Replace("\0", string.Empty);
+                    data = System.Text.Encoding.UTF8.GetBytes(e);
+                }
 
-                // Parsing must follow the rewrite above, because it reads the file from disk and
-                // not the cleaned string.
-                NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + bl_info);
+                NSDictionary root = (NSDictionary)PropertyListParser.Parse(data);
                 NSDictionary obj = (NSDictionary)root.ObjectForKey("DeviceCache");
 
 
@@ -139,9 +139,8 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 {
 
                     NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + pref_printer);
-                    // A file without LastUsedPrinters throws here, outside the try, and aborts the
-                    // whole section.
-                    NSArray obj = (NSArray)root.ObjectForKey("LastUsedPrinters");
+                    // A file without LastUsedPrinters adds no printer for this user.
+                    NSArray obj = (NSArray)root.ObjectForKey("LastUsedPrinters") ?? new NSArray();
 
                     foreach (NSObject o in obj)
                     {

@@ -30,16 +30,16 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 if (new FileInfo(extract_path + recent_info).Exists)
                 {
                     NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
-                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("FXDesktopVolumePositions");
+                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("FXDesktopVolumePositions") ?? new NSDictionary();
 
                     // Volume names are the keys of FXDesktopVolumePositions; a user file without
-                    // this key throws and stops every later user.
+                    // this key lists no volume for that user.
                     foreach (string obj_key in obj1.Keys)
                     {
                         string s = new string(obj_key.ToCharArray());
-                        // Re-encodes the key from the system ANSI code page to UTF-8; names that
-                        // are not valid UTF-8 in that form come out with replacement characters.
-                        byte[] b = System.Text.Encoding.Default.GetBytes(s);
+                        // The plist parser has already decoded the key, so the UTF-8 round trip
+                        // keeps names that are not ASCII whatever the system code page is.
+                        byte[] b = System.Text.Encoding.UTF8.GetBytes(s);
                         s = System.Text.Encoding.UTF8.GetString(b);
                         result = result + s + Environment.NewLine;
 
@@ -73,8 +73,8 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 if (new FileInfo(extract_path + recent_info).Exists)
                 {
                     NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
-                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("systemitems");
-                    NSArray obj2 = (NSArray)obj1.ObjectForKey("VolumesList");
+                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("systemitems") ?? new NSDictionary();
+                    NSArray obj2 = (NSArray)obj1.ObjectForKey("VolumesList") ?? new NSArray();
 
                     foreach (NSObject obj_key in obj2)
                     {

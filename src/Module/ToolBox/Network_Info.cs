@@ -30,11 +30,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     NSDictionary IFs_D = (NSDictionary)id;
                     var BSD_Name = IFs_D.ObjectForKey("BSD Name").ToString();
                     var IOPathMatch = IFs_D.ObjectForKey("IOPathMatch").ToString();
-                    // An interface without IOMACAddress gives null here and throws at .Bytes,
-                    // which aborts the whole section.
+                    // An interface without IOMACAddress, such as a bridge, prints an empty Mac Address.
                     var mac_Address = (NSData)IFs_D.ObjectForKey("IOMACAddress");
                     var IF_Type = IFs_D.ObjectForKey("SCNetworkInterfaceType").ToString();
-                    byte[] mac_bytes = mac_Address.Bytes;
+                    byte[] mac_bytes = mac_Address?.Bytes ?? new byte[0];
 
                     string Mac_string = null;
                     // At most six bytes are printed; a shorter value prints fewer.
@@ -83,10 +82,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 {
                     NSDictionary Network_service_D1 = (NSDictionary)NS.ObjectForKey(network_service.ToString());
                     var Device_Name = Network_service_D1.ObjectForKey("UserDefinedName").ToString();
-                    // Each service must have UserDefinedName and an IPv4 dictionary with
-                    // ConfigMethod, or the section throws.
+                    // Each service must have UserDefinedName, or the section throws; one without an
+                    // IPv4 dictionary or ConfigMethod prints an empty config type.
                     NSDictionary Network_service_D2 = (NSDictionary)Network_service_D1.ObjectForKey("IPv4");
-                    var Device_Type = Network_service_D2.ObjectForKey("ConfigMethod").ToString();
+                    var Device_Type = Network_service_D2?.ObjectForKey("ConfigMethod")?.ToString() ?? string.Empty;
 
                     result = result + "Device Name : " + Device_Name + Environment.NewLine;
                     result = result + "Device Config Type : " + Device_Type.ToString() + Environment.NewLine;
