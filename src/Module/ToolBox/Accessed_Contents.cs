@@ -53,11 +53,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                             // $objects array, so picking out NSString entries yields names and
                             // paths without rebuilding the object graph. A file whose root is not
                             // a dictionary throws and aborts the whole report.
-                            foreach (var NSDictionary_objects in (NSArray)((NSDictionary)PropertyListParser.Parse(file)).ObjectForKey("$objects"))
+                            foreach (var items in (NSArray)((NSDictionary)PropertyListParser.Parse(file)).ObjectForKey("$objects"))
                             {
-                                if (NSDictionary_objects.GetType().Name == "NSString")
+                                if (items.GetType().Name == "NSString")
                                 {
-                                    result += NSDictionary_objects.ToString() + System.Environment.NewLine;
+                                    result += items.ToString() + System.Environment.NewLine;
                                 }
                             }
                         }
@@ -195,12 +195,12 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                         // other containers are still reported.
                         try
                         {
-                            NSDictionary thislist = (NSDictionary)PropertyListParser.Parse(internal_path);
+                            NSDictionary securebookmarks = (NSDictionary)PropertyListParser.Parse(internal_path);
 
 
 
 
-                            foreach (var keys in thislist.Keys)
+                            foreach (var keys in securebookmarks.Keys)
                             {
 
                                 result += keys + System.Environment.NewLine;

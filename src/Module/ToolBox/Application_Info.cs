@@ -92,10 +92,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
 
 
-            string extract_path_InsatllHistory_plist = "\\Library\\Receipts\\InstallHistory.plist";
+            string extract_path_InstallHistory_plist = "\\Library\\Receipts\\InstallHistory.plist";
 
 
-            if (new FileInfo(extract_path + extract_path_InsatllHistory_plist).Exists == false)
+            if (new FileInfo(extract_path + extract_path_InstallHistory_plist).Exists == false)
             {
                 // Returns early with a message instead of the section heading when the file is
                 // absent.
@@ -103,7 +103,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
             }
 
 
-            NSArray arr_InstallHistory_plist = (NSArray)PropertyListParser.Parse(extract_path + extract_path_InsatllHistory_plist);
+            NSArray arr_InstallHistory_plist = (NSArray)PropertyListParser.Parse(extract_path + extract_path_InstallHistory_plist);
 
             foreach (var itemset in arr_InstallHistory_plist)
             {

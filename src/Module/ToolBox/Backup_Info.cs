@@ -23,16 +23,16 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
         {
             string result = null;
 
-            string extract_lvPath = "\\Library\\Preferences\\com.apple.TimeMachine.plist";
+            string timemachine_info = "\\Library\\Preferences\\com.apple.TimeMachine.plist";
 
-            if (new FileInfo(extract_path + extract_lvPath).Exists == false)
+            if (new FileInfo(extract_path + timemachine_info).Exists == false)
             {
                 return "com.apple.TimeMachine.plist not exist";
             }
             
                 // A root that is not a dictionary, or a missing volume-name or Destinations key,
                 // throws and aborts this report.
-                NSDictionary tmplist = (NSDictionary)PropertyListParser.Parse(extract_path + extract_lvPath);
+                NSDictionary tmplist = (NSDictionary)PropertyListParser.Parse(extract_path + timemachine_info);
 
                 string tmplist_LocalizedDiskImageVolumeName = tmplist.ObjectForKey("LocalizedDiskImageVolumeName").ToString();
 

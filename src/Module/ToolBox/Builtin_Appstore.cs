@@ -30,16 +30,16 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
             foreach (string item_user in result_user)
             {
-                string internel_path = "\\Users\\" + item_user + "\\Library\\Application Support\\App Store\\updatejournal.plist";
+                string internal_path = "\\Users\\" + item_user + "\\Library\\Application Support\\App Store\\updatejournal.plist";
 
 
                 
-                if (new FileInfo(extract_path + internel_path).Exists)
+                if (new FileInfo(extract_path + internal_path).Exists)
                 {
-                    NSArray arr_otherlanguares_edu = (NSArray)((NSDictionary)PropertyListParser.Parse(extract_path + internel_path)).ObjectForKey("autoInstalledUpdates");
+                    NSArray arr_autoInstalledUpdates = (NSArray)((NSDictionary)PropertyListParser.Parse(extract_path + internal_path)).ObjectForKey("autoInstalledUpdates");
 
 
-                    foreach (var itemset in arr_otherlanguares_edu)
+                    foreach (var itemset in arr_autoInstalledUpdates)
                     {
                         
                             // No try here: an entry missing a key throws and ends the whole

@@ -33,11 +33,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
             foreach (string item_user in result_user)
             {
-                string internel_path = "\\Users\\" + item_user + "\\Library\\Application Support\\com.apple.spotlight.Shortcuts";
+                string internal_path = "\\Users\\" + item_user + "\\Library\\Application Support\\com.apple.spotlight.Shortcuts";
 
-                if (new FileInfo(extract_path + internel_path).Exists)
+                if (new FileInfo(extract_path + internal_path).Exists)
                 {
-                    NSDictionary resultDic = (NSDictionary)PropertyListParser.Parse(extract_path + internel_path);
+                    NSDictionary resultDic = (NSDictionary)PropertyListParser.Parse(extract_path + internal_path);
 
 
 

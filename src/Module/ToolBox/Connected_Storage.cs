@@ -25,16 +25,16 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
             {
                 result = result + user + " Finder Volume : " + Environment.NewLine;
 
-                string recent_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.finder.plist";
+                string finder_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.finder.plist";
 
-                if (new FileInfo(extract_path + recent_info).Exists)
+                if (new FileInfo(extract_path + finder_info).Exists)
                 {
-                    NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
-                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("FXDesktopVolumePositions") ?? new NSDictionary();
+                    NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + finder_info);
+                    NSDictionary volume_positions = (NSDictionary)root.ObjectForKey("FXDesktopVolumePositions") ?? new NSDictionary();
 
                     // Volume names are the keys of FXDesktopVolumePositions; a user file without
                     // this key lists no volume for that user.
-                    foreach (string obj_key in obj1.Keys)
+                    foreach (string obj_key in volume_positions.Keys)
                     {
                         string s = new string(obj_key.ToCharArray());
                         // The plist parser has already decoded the key, so the UTF-8 round trip
@@ -67,23 +67,23 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 // empty heading.
                 result = result + user + " Sidebar Volume : " + Environment.NewLine;
 
-                string recent_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.sidebarlists.plist";
+                string sidebar_info = "\\Users\\" + user + "\\Library\\Preferences\\com.apple.sidebarlists.plist";
 
 
-                if (new FileInfo(extract_path + recent_info).Exists)
+                if (new FileInfo(extract_path + sidebar_info).Exists)
                 {
-                    NSDictionary root1 = (NSDictionary)PropertyListParser.Parse(extract_path + recent_info);
-                    NSDictionary obj1 = (NSDictionary)root1.ObjectForKey("systemitems") ?? new NSDictionary();
-                    NSArray obj2 = (NSArray)obj1.ObjectForKey("VolumesList") ?? new NSArray();
+                    NSDictionary root = (NSDictionary)PropertyListParser.Parse(extract_path + sidebar_info);
+                    NSDictionary system_items = (NSDictionary)root.ObjectForKey("systemitems") ?? new NSDictionary();
+                    NSArray volumes_list = (NSArray)system_items.ObjectForKey("VolumesList") ?? new NSArray();
 
-                    foreach (NSObject obj_key in obj2)
+                    foreach (NSObject item in volumes_list)
                     {
-                        NSDictionary obj3 = (NSDictionary)obj_key;
+                        NSDictionary volume = (NSDictionary)item;
 
 
                         // Every VolumesList entry must have Name; unlike other loops, there is no
                         // try, so one bad entry aborts the section.
-                        string name = obj3.ObjectForKey("Name").ToString();
+                        string name = volume.ObjectForKey("Name").ToString();
                         result = result + name + Environment.NewLine;
 
 
@@ -104,13 +104,13 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
         public string Parse_StorageInfo(string extract_path)
         {
-            string result4 = null;
+            string result = null;
             // Concatenating onto null is allowed in C#, giving just the first section's text.
-            result4 = result4 + Parse_FinderVolume(extract_path);
-            result4 = result4 + Parse_SidebarVolume(extract_path);
+            result = result + Parse_FinderVolume(extract_path);
+            result = result + Parse_SidebarVolume(extract_path);
 
 
-            return result4;
+            return result;
 
         }
 

@@ -27,12 +27,12 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 // Throws if the selected city key is missing, since nothing here is wrapped in a
                 // try.
                 NSDictionary obj = (NSDictionary)root.ObjectForKey("com.apple.preferences.timezone.selected_city");
-                string cityid = obj.ObjectForKey("TimeZoneName").ToString();
+                string timezone_name = obj.ObjectForKey("TimeZoneName").ToString();
                 string lon = obj.ObjectForKey("Longitude").ToString();
                 string lat = obj.ObjectForKey("Latitude").ToString();
 
                 // The label text is shown to examiners as written.
-                TimeZone_info = TimeZone_info + "Timzezone Name : " + cityid + Environment.NewLine;
+                TimeZone_info = TimeZone_info + "Timzezone Name : " + timezone_name + Environment.NewLine;
                 TimeZone_info = TimeZone_info + "Longitude : " + lon + Environment.NewLine;
                 TimeZone_info = TimeZone_info + "Latitude : " + lat + Environment.NewLine;
 

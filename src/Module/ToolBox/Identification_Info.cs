@@ -65,11 +65,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     var User_Action = root.ObjectForKey("lastUser").ToString();
                     result = result + "Last User Action : " + User_Action + Environment.NewLine;
 
-                    double unixTimeStamp = ((NSNumber)root.ObjectForKey("lastLoginPanic")).ToDouble();
+                    double cocoaTimeStamp = ((NSNumber)root.ObjectForKey("lastLoginPanic")).ToDouble();
                     // lastLoginPanic is taken as seconds since 2001-01-01 UTC, the Cocoa epoch;
                     // for example 600000000 gives 2020-01-06 10:40:00.
                     DateTime LastLoginTime = new DateTime(2001, 1, 1, 0, 0, 0);  //cocoa time
-                    LastLoginTime = LastLoginTime.AddSeconds(unixTimeStamp);
+                    LastLoginTime = LastLoginTime.AddSeconds(cocoaTimeStamp);
                     // Shown in Korean date units with a fixed GMT+00:00 label, because no local
                     // offset is applied.
                     result = result + "Last Login Time : " + LastLoginTime.Year + "년 " + LastLoginTime.Month + "월 " + LastLoginTime.Day + "일 " + LastLoginTime.Hour + "시 " + LastLoginTime.Minute + "분 " + LastLoginTime.Second + "초(GMT+00:00)" + Environment.NewLine;
@@ -114,21 +114,21 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     var name = (NSArray)root.ObjectForKey("name");
                     result = result + "User Account : " + Environment.NewLine;
                     // The foreach casts every element to NSString, so a non-string element throws.
-                    foreach (NSString obj in name)
+                    foreach (NSString name_item in name)
                     {
 
 
-                        result = result + obj + Environment.NewLine;
+                        result = result + name_item + Environment.NewLine;
 
 
                     }
 
                     var hint = (NSArray)root.ObjectForKey("hint");
                     result = result + "Password Hint :" + Environment.NewLine;
-                    foreach (NSString obj3 in hint)
+                    foreach (NSString hint_item in hint)
                     {
 
-                        result = result + obj3 + Environment.NewLine;
+                        result = result + hint_item + Environment.NewLine;
 
 
                     }
@@ -136,10 +136,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                     var home = (NSArray)root.ObjectForKey("home");
                     result = result + "Home Directory : " + Environment.NewLine;
-                    foreach (NSString obj2 in home)
+                    foreach (NSString home_item in home)
                     {
 
-                        result = result + obj2 + Environment.NewLine;
+                        result = result + home_item + Environment.NewLine;
 
 
                     }

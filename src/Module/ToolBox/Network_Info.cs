@@ -14,10 +14,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
         Common_Functions common_fn = new Common_Functions();
         string Parse_Network_Interface(string extract_path)
         {
-            string result2 = null;
+            string result = null;
             // Network Interface
 
-            result2 = "--- Network Interface Info ---\n";
+            result = "--- Network Interface Info ---\n";
 
             string NI_info = "\\Library\\Preferences\\SystemConfiguration\\NetworkInterfaces.plist";
             if (new FileInfo(extract_path + NI_info).Exists)
@@ -47,10 +47,10 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     }
 
 
-                    result2 = result2 + "BSD Name : " + BSD_Name + Environment.NewLine;
-                    result2 = result2 + "Interface Type : " + IF_Type + Environment.NewLine;
-                    result2 = result2 + "IOPathMatch : " + IOPathMatch + Environment.NewLine;
-                    result2 = result2 + "Mac Address : " + Mac_string + Environment.NewLine + Environment.NewLine;
+                    result = result + "BSD Name : " + BSD_Name + Environment.NewLine;
+                    result = result + "Interface Type : " + IF_Type + Environment.NewLine;
+                    result = result + "IOPathMatch : " + IOPathMatch + Environment.NewLine;
+                    result = result + "Mac Address : " + Mac_string + Environment.NewLine + Environment.NewLine;
 
 
                 }
@@ -61,7 +61,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
             {
                 return "NetworkInterfaces.plist not exist";
             }
-            return result2;
+            return result;
 
         }
 
@@ -118,7 +118,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
         string Parse_WIFI_Info(string extract_path)
         {
-            string result3 = null;
+            string result = null;
             //WIFI SSID
 
             string WIFI_info = "\\Library\\Preferences\\SystemConfiguration\\com.apple.airport.preferences.plist";
@@ -140,8 +140,8 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                         // LastConnected is printed as the plist library formats the date, with no
                         // conversion.
                         var last_connect_time = obj_dict.ObjectForKey("LastConnected").ToString();
-                        result3 = result3 + "SSID Name : " + wifi_ssid + Environment.NewLine;
-                        result3 = result3 + "Last Connected Time : " + last_connect_time + Environment.NewLine;
+                        result = result + "SSID Name : " + wifi_ssid + Environment.NewLine;
+                        result = result + "Last Connected Time : " + last_connect_time + Environment.NewLine;
                     }
                     catch
                     {
@@ -154,7 +154,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
             {
                 return "com.apple.airport.preferences.plist not exist";
             }
-            return result3;
+            return result;
 
         }
         /// <summary>
