@@ -184,10 +184,9 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 foreach (var result_MSOffice_App_item in result_MSOffice_App)
                 {
 
-                    var full_string = result_MSOffice_App_item;
                     // The file name repeats the container name, e.g.
                     // com.microsoft.Word.securebookmarks.plist.
-                    string internal_path = extract_path + MSOffice_path + "\\" + result_MSOffice_App_item + "\\Data\\Library\\Preferences\\" + full_string + ".securebookmarks.plist";
+                    string internal_path = extract_path + MSOffice_path + "\\" + result_MSOffice_App_item + "\\Data\\Library\\Preferences\\" + result_MSOffice_App_item + ".securebookmarks.plist";
 
                     if (new FileInfo(internal_path).Exists)
                     {

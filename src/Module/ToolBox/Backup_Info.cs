@@ -70,12 +70,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                         NSData tmt_backupAlias = (NSData)Destinations_Info.ObjectForKey("BackupAlias");
 
-                        Encoding tmp_encode = Encoding.ASCII;
                         // The alias blob is decoded as ASCII and cut from the first "/Volumes"; if
                         // absent, IndexOf gives -1 and Substring throws, so this destination ends
                         // here.
-                        int startidxvl = tmp_encode.GetString(tmt_backupAlias.Bytes).IndexOf("/Volumes");
-                        string tmt_VolumeName = tmp_encode.GetString(tmt_backupAlias.Bytes).Substring(startidxvl);
+                        int startidxvl = Encoding.ASCII.GetString(tmt_backupAlias.Bytes).IndexOf("/Volumes");
+                        string tmt_VolumeName = Encoding.ASCII.GetString(tmt_backupAlias.Bytes).Substring(startidxvl);
 
                         // Null bytes inside the alias are stripped so the path prints as one line.
                         result += "Timemachine Volume : " + tmt_VolumeName.Replace("\0", "") + System.Environment.NewLine;

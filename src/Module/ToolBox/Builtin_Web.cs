@@ -92,13 +92,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                     foreach (var items in (NSArray)dict_Source.ObjectForKey("DownloadHistory"))
                     {
-                        Type datatype = items.GetType();
-
                         try
                         {
                             // Non-dictionary history entries are ignored; a dictionary missing a
                             // key is dropped after its earlier lines may already be appended.
-                            if (datatype.Name == "NSDictionary")
+                            if (items.GetType().Name == "NSDictionary")
                             {
                                 NSDictionary resultDic = (NSDictionary)items;
 
@@ -143,11 +141,9 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                     foreach (var items in (NSArray)dict_Source.ObjectForKey("WebsiteSpecificSearchDescriptions"))
                     {
-                        Type datatype = items.GetType();
-
                         try
                         {
-                            if (datatype.Name == "NSDictionary")
+                            if (items.GetType().Name == "NSDictionary")
                             {
 
 
@@ -198,11 +194,9 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                     foreach (var items in (NSArray)dict_Source.ObjectForKey("ClosedTabOrWindowPersistentStates"))
                     {
-                        Type datatype = items.GetType();
-
                         try
                         {
-                            if (datatype.Name == "NSDictionary")
+                            if (items.GetType().Name == "NSDictionary")
                             {
                                 NSDictionary resultDic = (NSDictionary)((NSDictionary)items).ObjectForKey("PersistentState");
 

@@ -36,12 +36,9 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     // this key lists no volume for that user.
                     foreach (string obj_key in volume_positions.Keys)
                     {
-                        string s = new string(obj_key.ToCharArray());
-                        // The plist parser has already decoded the key, so the UTF-8 round trip
-                        // keeps names that are not ASCII whatever the system code page is.
-                        byte[] b = System.Text.Encoding.UTF8.GetBytes(s);
-                        s = System.Text.Encoding.UTF8.GetString(b);
-                        result = result + s + Environment.NewLine;
+                        // The plist parser has already decoded the key, so the name is printed as
+                        // read, whatever the system code page is.
+                        result = result + obj_key + Environment.NewLine;
 
                     }
 

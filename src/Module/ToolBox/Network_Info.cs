@@ -41,7 +41,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     {
 
                         // {0:X2} pads each byte to two hex digits, so 00 1C 0A prints "00 1C 0A ".
-                        Mac_string += string.Format("{0:X2}", Convert.ToInt32(mac_bytes[i]));
+                        Mac_string += string.Format("{0:X2}", mac_bytes[i]);
                         Mac_string += " ";
 
                     }
@@ -80,7 +80,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                 foreach (string network_service in NS.Keys)
                 {
-                    NSDictionary Network_service_D1 = (NSDictionary)NS.ObjectForKey(network_service.ToString());
+                    NSDictionary Network_service_D1 = (NSDictionary)NS.ObjectForKey(network_service);
                     var Device_Name = Network_service_D1.ObjectForKey("UserDefinedName").ToString();
                     // Each service must have UserDefinedName, or the section throws; one without an
                     // IPv4 dictionary or ConfigMethod prints an empty config type.
@@ -88,7 +88,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     var Device_Type = Network_service_D2?.ObjectForKey("ConfigMethod")?.ToString() ?? string.Empty;
 
                     result = result + "Device Name : " + Device_Name + Environment.NewLine;
-                    result = result + "Device Config Type : " + Device_Type.ToString() + Environment.NewLine;
+                    result = result + "Device Config Type : " + Device_Type + Environment.NewLine;
 
                     if (Device_Type == "Manual")
                     {
