@@ -36,7 +36,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
             string extract_path_receipts = "\\private\\var\\db\\receipts";
 
-            string[] files_receipts = Directory.GetFiles(extract_path + extract_path_receipts); ;
+            string[] files_receipts = Directory.GetFiles(extract_path + extract_path_receipts);
 
             foreach (string file in files_receipts)
             {

@@ -30,11 +30,11 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                 // The plist is read and, unless it is binary, stripped of NUL characters in memory,
                 // so the file inside the extracted image is left unchanged.
                 byte[] data = System.IO.File.ReadAllBytes(extract_path + bl_info);
-                if (System.Text.Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 6)) != "bplist")
+                if (Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 6)) != "bplist")
                 {
                     // UTF-8 keeps device names that are not ASCII.
-                    string e = System.Text.Encoding.UTF8.GetString(data).Replace("\0", string.Empty);
-                    data = System.Text.Encoding.UTF8.GetBytes(e);
+                    string text = Encoding.UTF8.GetString(data).Replace("\0", string.Empty);
+                    data = Encoding.UTF8.GetBytes(text);
                 }
 
                 NSDictionary root = (NSDictionary)PropertyListParser.Parse(data);

@@ -80,12 +80,12 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
 
                 foreach (string network_service in NS.Keys)
                 {
-                    NSDictionary Network_service_D1 = (NSDictionary)NS.ObjectForKey(network_service);
-                    var Device_Name = Network_service_D1.ObjectForKey("UserDefinedName").ToString();
+                    NSDictionary Network_service_dict = (NSDictionary)NS.ObjectForKey(network_service);
+                    var Device_Name = Network_service_dict.ObjectForKey("UserDefinedName").ToString();
                     // Each service must have UserDefinedName, or the section throws; one without an
                     // IPv4 dictionary or ConfigMethod prints an empty config type.
-                    NSDictionary Network_service_D2 = (NSDictionary)Network_service_D1.ObjectForKey("IPv4");
-                    var Device_Type = Network_service_D2?.ObjectForKey("ConfigMethod")?.ToString() ?? string.Empty;
+                    NSDictionary Network_service_IPv4 = (NSDictionary)Network_service_dict.ObjectForKey("IPv4");
+                    var Device_Type = Network_service_IPv4?.ObjectForKey("ConfigMethod")?.ToString() ?? string.Empty;
 
                     result = result + "Device Name : " + Device_Name + Environment.NewLine;
                     result = result + "Device Config Type : " + Device_Type + Environment.NewLine;
@@ -93,7 +93,7 @@ namespace PlistForensicsAnalyzer_Winform.Module.ToolBox
                     if (Device_Type == "Manual")
                     {
                         NSArray Network_address_arr;
-                        Network_address_arr = (NSArray)Network_service_D2.ObjectForKey("Addresses");
+                        Network_address_arr = (NSArray)Network_service_IPv4.ObjectForKey("Addresses");
                         foreach (NSObject address in Network_address_arr)
                         {
                             var Network_address = address.ToString();
