@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using Claunia.PropertyList;
 using Delimon.Win32.IO;
 
